@@ -1,0 +1,7 @@
+namespace SI.ControllerMode.Enum
+{
+    public enum CustomEventEnum
+    {
+        LCTFinished
+    }
+}
